@@ -1,0 +1,44 @@
+using System.Collections;
+using Runtime.Calvivik.HeroesFacade.Character.Player;
+using Runtime.Calvivik.HeroesFacade.Core;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+namespace Runtime.Calvivik.HeroesFacade.Interactables
+{
+    /// <summary>
+    /// Alternative ending: scores the run and notifies that the player is entering the attic.
+    /// </summary>
+    public class PictureOfChild : MonoBehaviour, IInteractable
+    {
+        private AudioSource audioSource;
+        
+        private void Start()
+        {
+            if (!TryGetComponent(out audioSource))
+            {
+                Debug.LogError("AudioSource not found on Picture object!");
+            }
+        }
+        public void Interact()
+        {
+            var playerObject = GameObject.Find("PlayerObject");
+            audioSource.Play();
+            playerObject.GetComponent<PlayerControllerScript>().NotifyObjectInteraction("Picture of Child");
+            // Scoring adds on top of existing totals, so repeated interaction stacks penalties and
+            // points.
+            PointCalculator.CalculatePointsAndPenaltyForMails(GameManager.Instance.Mails);
+            PointCalculator.CalculatePointsAndPenaltyForEmployees(GameManager.Instance.Employees, GameManager.Instance.Applicants);
+            StartCoroutine(LoadScene());
+            playerObject.GetComponent<PlayerControllerScript>().NotifyAreaEnter("Attic");
+        }
+
+        /// <summary>
+        /// Only waits two seconds; it loads no scene itself.
+        /// </summary>
+        private static IEnumerator LoadScene()
+        {
+            yield return new WaitForSeconds(2);
+        }
+    }
+}
