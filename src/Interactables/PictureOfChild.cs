@@ -34,11 +34,12 @@ namespace Runtime.Calvivik.HeroesFacade.Interactables
         }
 
         /// <summary>
-        /// Only waits two seconds; it loads no scene itself.
+        /// Waits two seconds, then loads the attic.
         /// </summary>
         private static IEnumerator LoadScene()
         {
             yield return new WaitForSeconds(2);
+            SceneManager.LoadScene("Scenes/Attic");
         }
     }
 }

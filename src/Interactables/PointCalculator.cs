@@ -13,9 +13,6 @@ namespace Runtime.Calvivik.HeroesFacade.Interactables
     /// </summary>
     public static class PointCalculator
     {
-        private static int _totalPoints;
-        private static int _totalPenalty;
-
         /// <summary>
         /// Per-mail rules. An unmarked spam mail gets 10; a real mail marked as spam gets 5. A real
         /// mail that is deleted or unanswered gets 3, and a spam reply gets 15. Each answered real
@@ -59,7 +56,7 @@ namespace Runtime.Calvivik.HeroesFacade.Interactables
             {
                 playerData.UpdatePoints(10);
             }
-            return _totalPoints; 
+            return playerData.GetPoints();
         }
 
         /// <summary>
@@ -82,7 +79,7 @@ namespace Runtime.Calvivik.HeroesFacade.Interactables
                 else if(mail.IsSpam && mail.Responded)
                     playerData.UpdatePenalty(15);
             }
-            return _totalPenalty;
+            return playerData.GetPenalty();
         }
 
         /// <summary>
@@ -112,7 +109,7 @@ namespace Runtime.Calvivik.HeroesFacade.Interactables
             {
                 playerData.UpdatePoints(10);
             }
-            return _totalPoints; 
+            return playerData.GetPoints();
         }
         
         public static int CalculatePenaltyForEmployees(List<Employee.Employee> employees, List<Employee.Applicant> applicants)
@@ -123,7 +120,7 @@ namespace Runtime.Calvivik.HeroesFacade.Interactables
             {
                 playerData.UpdatePenalty(10);
             }
-            return _totalPenalty;
+            return playerData.GetPenalty();
         }
         
         /// <summary>
@@ -137,7 +134,7 @@ namespace Runtime.Calvivik.HeroesFacade.Interactables
             {
                 playerData.UpdatePoints(10);
             }
-            return _totalPoints; 
+            return playerData.GetPoints();
         }
         
         /// <summary>
@@ -151,7 +148,7 @@ namespace Runtime.Calvivik.HeroesFacade.Interactables
             {
                 playerData.UpdatePenalty(10);
             }
-            return _totalPenalty;
+            return playerData.GetPenalty();
         }
     }
 }

@@ -19,10 +19,11 @@ namespace Runtime.Calvivik.HeroesFacade.Interactables.Mail
                     Sender = $"Sender {i + 1}",
                     Summary = $"This is a summary of mail {i + 1}",
                     ReceiveTime = DateTime.Now.AddMinutes(-i * 10),
-                    IsRead = i % 2 == 0,
                     IsSpam = UnityEngine.Random.Range(0, 100) < 33,
                     MarkedAsSpam = UnityEngine.Random.Range(0, 100) < 10,
                     Responded = UnityEngine.Random.Range(0, 100) < 10,
+                    // After the two setters above, which mark the mail read.
+                    IsRead = i % 2 == 0,
                     Deleted = false
                 });
             }
