@@ -12,8 +12,6 @@ namespace UnityEngine
         public static int StringToHash(string name) => name.GetHashCode();
 
         public void SetFloat(int id, float value) => floats[id] = value;
-
-        public float GetFloat(int id) => floats.GetValueOrDefault(id);
     }
 
     /// <summary>

@@ -29,7 +29,6 @@ namespace UnityEngine.UIElements
 
     public abstract class EventBase
     {
-        public VisualElement target { get; internal set; }
         public VisualElement currentTarget { get; internal set; }
     }
 
@@ -97,7 +96,6 @@ namespace UnityEngine.UIElements
         {
             if (!enabledInHierarchy)
                 return;
-            evt.target = this;
             var path = new List<VisualElement>();
             for (var element = this; element != null; element = element.parent)
                 path.Add(element);
