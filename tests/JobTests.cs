@@ -161,7 +161,7 @@ namespace Tests
             }
             GameManager.Instance.Employees[0].IsFired = true;
             GameManager.Instance.Employees[1].IsPromoted = true;
-            Run("hold D 0.8", "press E", "wait 1.9");
+            Run("hold D 0.8", "press E", "wait 1", "press E", "wait 0.9");
             Assert.Equal(15 * 10 + 10, Data.GetPoints());
             Assert.Equal(10, Data.GetPenalty());
             var credits = GameObject.Find("Elevator").GetComponent<Elevator>().credits;
@@ -179,7 +179,7 @@ namespace Tests
                 mail.MarkedAsSpam = mail.Responded = mail.Deleted = false;
                 mail.IsSpam = true;
             }
-            Run("hold A 0.8", "press E", "wait 1.9");
+            Run("hold A 0.8", "press E", "wait 1", "press E", "wait 0.9");
             Assert.Equal(15 * 10, Data.GetPenalty());
             Assert.NotNull(GameObject.Find("Computer"));
             Run("wait 0.2");
@@ -235,6 +235,11 @@ namespace Tests
             Run("click Fire");
             Data.UpdatePenalty(1);
             Assert.Contains("The player has fired 3 employees. Which led people to go into poverty, depression and worse.", heard);
+
+            heard.Clear();
+            Data.UpdatePenalty(20);
+            Assert.Contains("The player seems to be struggling with their work.", heard);
+            Assert.DoesNotContain("The player seems to be doing well with their work.", heard);
         }
     }
 }

@@ -13,6 +13,7 @@ namespace Runtime.Calvivik.HeroesFacade.Interactables
     {
         public GameObject credits;
         private AudioSource audioSource;
+        private bool isUsed;
         
         private void Start()
         {
@@ -23,10 +24,13 @@ namespace Runtime.Calvivik.HeroesFacade.Interactables
         }
         public void Interact()
         {
+            // The run is scored once; a repeat use, as during the wait for the credits, does nothing.
+            if (isUsed)
+                return;
+            isUsed = true;
             var playerObject = GameObject.Find("PlayerObject");
             audioSource.Play();
             playerObject.GetComponent<PlayerControllerScript>().NotifyObjectInteraction("Elevator");
-            // Each call adds to the player's totals again, so interacting twice scores twice.
             PointCalculator.CalculatePointsAndPenaltyForMails(GameManager.Instance.Mails);
             PointCalculator.CalculatePointsAndPenaltyForEmployees(GameManager.Instance.Employees, GameManager.Instance.Applicants);
             StartCoroutine(StartCredits());

@@ -12,6 +12,7 @@ namespace Runtime.Calvivik.HeroesFacade.Interactables
     public class PictureOfChild : MonoBehaviour, IInteractable
     {
         private AudioSource audioSource;
+        private bool isUsed;
         
         private void Start()
         {
@@ -22,11 +23,13 @@ namespace Runtime.Calvivik.HeroesFacade.Interactables
         }
         public void Interact()
         {
+            // The run is scored once; a repeat use, as during the wait for the attic, does nothing.
+            if (isUsed)
+                return;
+            isUsed = true;
             var playerObject = GameObject.Find("PlayerObject");
             audioSource.Play();
             playerObject.GetComponent<PlayerControllerScript>().NotifyObjectInteraction("Picture of Child");
-            // Scoring adds on top of existing totals, so repeated interaction stacks penalties and
-            // points.
             PointCalculator.CalculatePointsAndPenaltyForMails(GameManager.Instance.Mails);
             PointCalculator.CalculatePointsAndPenaltyForEmployees(GameManager.Instance.Employees, GameManager.Instance.Applicants);
             StartCoroutine(LoadScene());

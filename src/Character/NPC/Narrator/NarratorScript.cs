@@ -38,8 +38,7 @@ namespace Runtime.Calvivik.HeroesFacade.Character.NPC.Narrator
 
             if (value > 20)
                 playerControllerScript.NotifyCustomNotification("The player seems to be struggling with their work.");
-
-            if (value > 20)
+            else
                 playerControllerScript.NotifyCustomNotification("The player seems to be doing well with their work.");
             
             // compute how many employees were fired

@@ -13,6 +13,7 @@ namespace Runtime.Calvivik.HeroesFacade.Character.NPC.Narrator
         
         [SerializeField]
         private TextMeshProUGUI subtitleText;
+        private Coroutine clearCoroutine;
         
         private void Awake()
         {
@@ -35,9 +36,10 @@ namespace Runtime.Calvivik.HeroesFacade.Character.NPC.Narrator
         public void SetSubtitle(string text, float delay)
         {
             subtitleText.text = text;
-            // Each call starts its own clear timer, so an earlier timer can wipe a newer subtitle
-            // before its own delay ends.
-            StartCoroutine(ClearAfterSeconds(delay));
+            // A new subtitle stops the earlier one's clear timer, so it stays for its own delay.
+            if (clearCoroutine != null)
+                StopCoroutine(clearCoroutine);
+            clearCoroutine = StartCoroutine(ClearAfterSeconds(delay));
         }
         
         private void ClearSubtitle()
