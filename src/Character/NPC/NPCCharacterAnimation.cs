@@ -10,7 +10,7 @@ namespace Runtime.Calvivik.HeroesFacade.Character.NPC
         /// <summary>
         /// Hashing the parameter name once avoids a string lookup on every frame.
         /// </summary>
-        private static readonly int Speed1 = Animator.StringToHash("speed");
+        private static readonly int Speed = Animator.StringToHash("speed");
         private                 NavMeshAgent agent;
 
         private void Start()
@@ -24,7 +24,7 @@ namespace Runtime.Calvivik.HeroesFacade.Character.NPC
         {
             // Speed parameter is the agent's velocity as a fraction of max speed, e.g. 1.5 of 3
             // gives 0.5.
-            animator.SetFloat(Speed1, agent.velocity.magnitude / maxSpeed);
+            animator.SetFloat(Speed, agent.velocity.magnitude / maxSpeed);
         }
     }
 }
