@@ -15,7 +15,7 @@ namespace Runtime.Calvivik.HeroesFacade.Interactables.Employee
         /// <summary>
         /// A rejected applicant can still be hired; only a hired one is blocked.
         /// </summary>
-        public bool CanbeHired()
+        public bool CanBeHired()
         {
             return !this.IsHired;
         }

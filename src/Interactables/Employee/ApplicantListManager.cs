@@ -70,7 +70,7 @@ namespace Runtime.Calvivik.HeroesFacade.Interactables.Employee
 
             var buttons = new VisualElement();
             buttons.AddToClassList("buttons");
-            buttons.Add(CreateIconButton("Hire", applicant.CanbeHired(), () => HireApplicant(applicant)));
+            buttons.Add(CreateIconButton("Hire", applicant.CanBeHired(), () => HireApplicant(applicant)));
             buttons.Add(CreateIconButton("Reject", applicant.CanBeRejected(), () => RejectApplicant(applicant)));
             applicantItem.Add(buttons);
 
