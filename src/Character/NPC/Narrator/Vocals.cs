@@ -32,7 +32,7 @@ namespace Runtime.Calvivik.HeroesFacade.Character.NPC.Narrator
             source = gameObject.GetComponent<AudioSource>();
         }
 
-        public void Say(global::Runtime.Calvivik.HeroesFacade.ScriptableObjects.AudioObject audioObject)
+        public void Say(AudioObject audioObject)
         {
             // Entries without a clip are skipped entirely, subtitle included.
             if (audioObject.clip == null)
