@@ -33,8 +33,8 @@ namespace Runtime.Calvivik.HeroesFacade.Character.NPC.Narrator
         private static void NarratorInteraction(int value)
         {
             // find the player object
-            var playerObject               = GameObject.Find("PlayerObject").GetComponent<Player>();
-            var playerControllerScript     = playerObject.GetComponent<PlayerControllerScript>();
+            var player                 = GameObject.Find("PlayerObject").GetComponent<Player>();
+            var playerControllerScript = player.GetComponent<PlayerControllerScript>();
 
             if (value > 20)
                 playerControllerScript.NotifyCustomNotification("The player seems to be struggling with their work.");
@@ -44,7 +44,7 @@ namespace Runtime.Calvivik.HeroesFacade.Character.NPC.Narrator
             // compute how many employees were fired
             var firedEmployees = GameManager.Instance.Employees.FindAll(employee => employee.IsFired);
             
-            var hiredApplicant = GameManager.Instance.Applicants.FindAll(applicant => applicant.IsHired);
+            var hiredApplicants = GameManager.Instance.Applicants.FindAll(applicant => applicant.IsHired);
             
             // Counts over the whole list each time, so once more than two are fired this remark
             // repeats on every later change.
@@ -53,8 +53,8 @@ namespace Runtime.Calvivik.HeroesFacade.Character.NPC.Narrator
                                                                 $"Which led people to go into poverty, depression and worse.");
             
             // Counts applicants marked hired, not current employees.
-            if(hiredApplicant.Count > 2)
-                playerControllerScript.NotifyCustomNotification($"The player has hired {hiredApplicant.Count} employees. " +
+            if(hiredApplicants.Count > 2)
+                playerControllerScript.NotifyCustomNotification($"The player has hired {hiredApplicants.Count} employees. " +
                                                                 $"Which led increased company costs");
         }
     }
